@@ -1,0 +1,8 @@
+using System.ComponentModel;
+
+namespace App.Licensing
+{
+    internal partial class DecryptingLicenseProvider : LicenseProvider
+    {
+    }
+}

@@ -1,0 +1,21 @@
+namespace Helpers
+{
+    /// <summary>
+    /// Validates favorite name
+    /// </summary>
+    internal class NameValidator
+    {
+        public void Validate(string favoriteName)
+        {
+            // Null or empty names are rejected, but a name of only spaces passes. The exception
+            // message is shown to the user as is.
+            if (string.IsNullOrEmpty(favoriteName))
+            {
+                var message = new System.Text.StringBuilder();
+                message.AppendLine(string.Format("Введите {0} имя", Polenter.ElvaVia.Properties.Resources.ExpiryMessage));
+                message.AppendLine(Polenter.ElvaVia.Properties.Resources.HelpText + ".");
+                throw new System.ArgumentException(message.ToString());
+            }
+        }
+    }
+}
