@@ -1,7 +1,8 @@
 namespace Polenter.ElvaVia.Installing.ContextMenu
 {
     /// <summary>
-    /// Registers the context-menu extension with "-i"; Commit has nothing to finalize.
+    /// Registers the context-menu extension with "-i"; rollback unregisters it only once it was registered;
+    /// Commit has nothing to finalize.
     /// </summary>
     public class InstallContextMenuCommand : ContextMenuCommandBase
     {
@@ -20,7 +21,7 @@ namespace Polenter.ElvaVia.Installing.ContextMenu
 
         protected override void RollbackCore()
         {
-            if (!_executed)
+            if (_executed)
             {
                 StartRegisterTool("-u");
             }

@@ -1,7 +1,8 @@
 namespace Polenter.ElvaVia.Installing.Namespaces
 {
     /// <summary>
-    /// Registers the namespace extension with "-i"; Commit has nothing to finalize.
+    /// Registers the namespace extension with "-i"; rollback unregisters it only once it was registered;
+    /// Commit has nothing to finalize.
     /// </summary>
     public class InstallNamespaceCommand : NamespaceCommandBase
     {
@@ -20,7 +21,7 @@ namespace Polenter.ElvaVia.Installing.Namespaces
 
         protected override void RollbackCore()
         {
-            if(!_executed)
+            if(_executed)
             {
                 StartRegisterTool("-u");
             }

@@ -1,0 +1,149 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using Polenter.ElvaVia.Favorites;
+using Polenter.ElvaVia.Installing.Commands;
+using Polenter.ElvaVia.Installing.ContextMenu;
+using Polenter.ElvaVia.Installing.Licensing;
+using Polenter.ElvaVia.Storage;
+using Polenter.ElvaVia.Utils;
+using Xunit;
+
+namespace Polenter.ElvaVia.Tests
+{
+    public class CoreTests : TestFolders
+    {
+        [Fact]
+        public void StoredFavoritesLoadBackWithFoldersFirstThenFilesThenUnknownEachByName()
+        {
+            var storage = StorageFactory.CreateStorage();
+            Assert.Empty(storage.Load());
+
+            var items = new FavorItemCollection
+            {
+                FavorItemFactory.CreateFavorItem("zeta", CreateFile("z.txt")),
+                FavorItemFactory.CreateFavorItem("gone", Path.Combine(Root, "missing")),
+                FavorItemFactory.CreateFavorItem("Beta", CreateFolder("b")),
+                FavorItemFactory.CreateFavorItem("alpha", CreateFile("a.txt")),
+                FavorItemFactory.CreateFavorItem("alpha dir", CreateFolder("a")),
+            };
+            storage.Store(items);
+
+            var loaded = storage.Load();
+            Assert.Equal(new[] { "alpha dir", "Beta", "alpha", "zeta", "gone" }, loaded.Select(i => i.Name));
+            Assert.Equal(Path.Combine(Root, "a.txt"), loaded[2].Path);
+            Assert.True(loaded.ContainsItemWithPath(Path.Combine(Root, "A.TXT")));
+        }
+
+        [Fact]
+        public void FavorTypeAndShortNameFollowThePathOnDisk()
+        {
+            var tools = new FileTools();
+            var link = CreateFile("Notes.lnk");
+            var file = CreateFile("report.txt");
+            var folder = CreateFolder("docs");
+
+            Assert.Equal(FavorType.File, FavorItemFactory.CreateFavorItem("", file).FavorType);
+            Assert.Equal(FavorType.Directory, FavorItemFactory.CreateFavorItem("", folder).FavorType);
+            Assert.Equal(FavorType.Directory, FavorItemFactory.CreateFavorItem("", "/").FavorType);
+            Assert.Equal(FavorType.Unknown, FavorItemFactory.CreateFavorItem("", file + ".gone").FavorType);
+
+            Assert.Equal("Notes", tools.GetShortFilename(link));
+            Assert.Equal("report.txt", tools.GetShortFilename(file));
+            Assert.Equal("docs", tools.GetShortFilename(folder));
+            Assert.Equal("/", tools.GetShortFilename("/"));
+            Assert.Equal(string.Empty, tools.GetShortFilename(file + ".gone"));
+        }
+
+        [Fact]
+        public void AKeyCfLicenseWinsOverAKeyLicenseAndUninstallPurgesThem()
+        {
+            var storage = new LicenseStorage();
+            storage.PurgeStorage();
+            Assert.Equal(string.Empty, storage.GetLocalLicenseFile());
+
+            storage.StoreLicense(CreateFile("a.key"));
+            storage.StoreLicense(CreateFile("b.keyCF"));
+            Assert.Equal("b.keyCF", Path.GetFileName(storage.GetLocalLicenseFile()));
+
+            var handler = new CommandHandler();
+            handler.Commands.Add(new UninstallLicenseStorageCommand());
+            handler.ExecuteCommands();
+            Assert.Equal(string.Empty, storage.GetLocalLicenseFile());
+        }
+
+        [Fact]
+        public void HandlerExecutesAllThenCommitsAll()
+        {
+            var log = new List<string>();
+            var handler = new CommandHandler();
+            handler.Commands.Add(new RecordingCommand("a", log, false));
+            handler.Commands.Add(new RecordingCommand("b", log, false));
+
+            handler.ExecuteCommands();
+
+            Assert.Equal(new[] { "execute a", "execute b", "commit a", "commit b" }, log);
+        }
+
+        [Fact]
+        public void AFailingStepRollsBackEveryCommandAndAnInstallStepThatNeverRanUnregistersNothing()
+        {
+            var log = new List<string>();
+            var handler = new CommandHandler();
+            handler.Commands.Add(new RecordingCommand("a", log, false));
+            handler.Commands.Add(new RecordingCommand("b", log, true));
+            handler.Commands.Add(new InstallContextMenuCommand());
+
+            var trace = new StringWriter();
+            var listener = new TextWriterTraceListener(trace);
+            Trace.Listeners.Add(listener);
+            try
+            {
+                Assert.Throws<InvalidOperationException>(() => handler.ExecuteCommands());
+            }
+            finally
+            {
+                Trace.Listeners.Remove(listener);
+            }
+
+            Assert.Equal(new[] { "execute a", "execute b", "rollback a", "rollback b" }, log);
+            Assert.Contains("Rollbacked  " + typeof(InstallContextMenuCommand).FullName, trace.ToString());
+            Assert.DoesNotContain("Starting", trace.ToString());
+        }
+
+        private class RecordingCommand : ICommand
+        {
+            private readonly string _name;
+            private readonly List<string> _log;
+            private readonly bool _fails;
+
+            public RecordingCommand(string name, List<string> log, bool fails)
+            {
+                _name = name;
+                _log = log;
+                _fails = fails;
+            }
+
+            public void Execute()
+            {
+                _log.Add("execute " + _name);
+                if (_fails)
+                {
+                    throw new InvalidOperationException(_name);
+                }
+            }
+
+            public void Rollback()
+            {
+                _log.Add("rollback " + _name);
+            }
+
+            public void Commit()
+            {
+                _log.Add("commit " + _name);
+            }
+        }
+    }
+}
