@@ -51,6 +51,21 @@ namespace Helpers
         public event EventHandler HasSelectionChanged;
 
         /// <summary>
+        /// Keeps the holder and follows its list view's keys, clicks, selection and label edits.
+        /// </summary>
+        public FavorListManager(ListViewHolder controls)
+        {
+            _controls = controls;
+            ListView listView = _controls.GetListView();
+            listView.KeyDown += OnListViewKeyDown;
+            listView.MouseUp += OnListViewMouseUp;
+            listView.DoubleClick += OnListViewDoubleClick;
+            listView.BeforeLabelEdit += OnListViewBeforeLabelEdit;
+            listView.SelectedIndexChanged += OnListViewSelectedIndexChanged;
+            listView.AfterLabelEdit += OnListViewAfterLabelEdit;
+        }
+
+        /// <summary>
         /// Enter and Space open the focused item. The key press is suppressed so the list view does
         /// not handle it as well.
         /// </summary>
@@ -178,11 +193,11 @@ namespace Helpers
 
                 switch (favorType)
                 {
-                    case FavorType.Файл:
+                    case FavorType.File:
                         ProcessStarter.OpenFile(path);
                         break;
 
-                    case FavorType.Папка:
+                    case FavorType.Directory:
                         ProcessStarter.OpenFolder(path);
                         break;
                 }

@@ -8,6 +8,7 @@ using System.ComponentModel;
 using System.Runtime.CompilerServices;
 using Polenter.ElvaVia.Properties;
 using Polenter.ElvaVia.Installing.Licensing;
+using f;
 
 namespace Polenter.ElvaVia
 {

@@ -33,10 +33,10 @@ namespace Polenter.ElvaVia
             _labelPath.Text = favorItem.Path;
             switch (favorItem.FavorType)
             {
-                case FavorType.Файл:
+                case FavorType.File:
                     Text = Resources.PurchaseMessage;
                     break;
-                case FavorType.Папка:
+                case FavorType.Directory:
                     Text = Resources.ActivationMessage;
                     break;
             }

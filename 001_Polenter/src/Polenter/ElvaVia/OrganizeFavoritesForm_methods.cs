@@ -6,6 +6,7 @@ using System.Runtime.CompilerServices;
 using Polenter.ElvaVia.Properties;
 using Polenter.ElvaVia.Icons;
 using Polenter.ElvaVia.Storage;
+using f;
 
 namespace Polenter.ElvaVia
 {
@@ -127,7 +128,7 @@ namespace Polenter.ElvaVia
 						lvWebFile.ImageIndex = this.imageListFavor.Images.Count - 1;
 					}
 					break;
-				case FavorType.Folder:
+				case FavorType.Directory:
 					lvWebFile = new ListViewItem(this._groupFolder);
 					lvWebFile.ImageIndex = 0;
 					break;
