@@ -48,7 +48,7 @@ namespace Polenter.ElvaVia
         	// registry reports an install mode.
         	InstallModeValidator installModeValidator = new InstallModeValidator();
         	InstallMode installMode =  installModeValidator.GetModeFromRegistry();
-        	if( installMode == InstallMode.NotInitialized)
+        	if( installMode == InstallMode.Unknown)
         	{
                 // zat?m nebyl install
         		return false;

@@ -61,7 +61,7 @@ namespace Polenter.ElvaVia
         	// item, or for any selection once favourites exist.
         	InstallModeValidator installModeValidator = new InstallModeValidator();
         	InstallMode installMode =  installModeValidator.GetModeFromRegistry();
-        	if( installMode == InstallMode.NotInitialized)
+        	if( installMode == InstallMode.Unknown)
         	{
                 // zat?m nebyl install
         		return false;

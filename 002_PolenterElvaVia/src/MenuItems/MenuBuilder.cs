@@ -37,7 +37,7 @@ namespace Polenter.ElvaVia.MenuItems
                     case FavorType.File:
                         addFavorFile(menu, item);    
                         break;
-                    case FavorType.Folder:
+                    case FavorType.Directory:
                         addFavorFolder(menu, item);    
                         break;
                     default:

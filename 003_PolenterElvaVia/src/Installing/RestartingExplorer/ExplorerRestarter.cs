@@ -45,8 +45,11 @@ namespace Polenter.ElvaVia.Installing.RestartingExplorer
                 waitHandles.Add(killer.Kill());
             }
             // Returns once every killer has signalled, whether its kill worked or not; WaitAll
-            // accepts at most 64 handles.
-            WaitHandle.WaitAll(waitHandles.ToArray());
+            // accepts at most 64 handles and refuses none, so with no Explorer running nothing is awaited.
+            if (waitHandles.Count > 0)
+            {
+                WaitHandle.WaitAll(waitHandles.ToArray());
+            }
             waitUntilExplorerIsStarted();
         }
 
