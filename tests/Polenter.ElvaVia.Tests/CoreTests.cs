@@ -9,6 +9,7 @@ using Polenter.ElvaVia.Installing.ContextMenu;
 using Polenter.ElvaVia.Installing.Licensing;
 using Polenter.ElvaVia.Storage;
 using Polenter.ElvaVia.Utils;
+using Microsoft.Win32;
 using Xunit;
 
 namespace Polenter.ElvaVia.Tests
@@ -96,6 +97,29 @@ namespace Polenter.ElvaVia.Tests
             handler.Commands.Add(new RecordingCommand("b", log, true));
             handler.Commands.Add(new InstallContextMenuCommand());
 
+            var trace = FailingRun(handler);
+
+            Assert.Equal(new[] { "execute a", "execute b", "rollback a", "rollback b" }, log);
+            Assert.Contains("Rollbacked  " + typeof(InstallContextMenuCommand).FullName, trace);
+            Assert.DoesNotContain("Starting", trace);
+        }
+
+        [Fact]
+        public void AnInstallStepThatRanIsUnregisteredWhenALaterStepFails()
+        {
+            var handler = new CommandHandler();
+            handler.Commands.Add(new InstallContextMenuCommand());
+            handler.Commands.Add(new RecordingCommand("b", new List<string>(), true));
+
+            var trace = FailingRun(handler);
+
+            Assert.Contains("Registered Polenter.ContextMenuFavoritesExtension.dll", trace);
+            Assert.Contains("Unregistered Polenter.ContextMenuFavoritesExtension.dll", trace);
+            Assert.Null(Registry.ClassesRoot.OpenSubKey(@"Directory\Background\shellex\ContextMenuHandlers\Polenter.ElvaVia.BackgroundContextMenuFavoritesExtension"));
+        }
+
+        private static string FailingRun(CommandHandler handler)
+        {
             var trace = new StringWriter();
             var listener = new TextWriterTraceListener(trace);
             Trace.Listeners.Add(listener);
@@ -107,10 +131,7 @@ namespace Polenter.ElvaVia.Tests
             {
                 Trace.Listeners.Remove(listener);
             }
-
-            Assert.Equal(new[] { "execute a", "execute b", "rollback a", "rollback b" }, log);
-            Assert.Contains("Rollbacked  " + typeof(InstallContextMenuCommand).FullName, trace.ToString());
-            Assert.DoesNotContain("Starting", trace.ToString());
+            return trace.ToString();
         }
 
         private class RecordingCommand : ICommand
