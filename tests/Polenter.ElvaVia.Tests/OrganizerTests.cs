@@ -208,7 +208,7 @@ namespace Polenter.ElvaVia.Tests
             ListView list;
             using (var form = ShowOrganizer(out list))
             {
-                var delete = ((ToolStrip)Dialogs.Find<ToolStrip>(form, "favToolStrip")).Items["tsbDown"];
+                var delete = Dialogs.Find<ToolStrip>(form, "favToolStrip").Items["tsbDown"];
                 list.FocusedItem = list.Items[1];
                 list.Items[1].Selected = true;
 
