@@ -204,13 +204,21 @@ namespace Polenter.ElvaVia.Tests
         [Fact]
         public void DeleteSavesAtOnceAndMovesFocusToTheNextItem()
         {
-            StoreFavorites(3);
+            // As the program joins the list: visual styles on, so the list shows its groups, and
+            // the file listed last is deleted while a folder is listed.
+            Application.EnableVisualStyles();
+            StorageFactory.CreateStorage().Store(new FavorItemCollection
+            {
+                FavorItemFactory.CreateFavorItem("notes", CreateFile("notes.txt")),
+                FavorItemFactory.CreateFavorItem("report", CreateFile("report.txt")),
+                FavorItemFactory.CreateFavorItem("docs", CreateFolder("docs")),
+            });
             ListView list;
             using (var form = ShowOrganizer(out list))
             {
                 var delete = Dialogs.Find<ToolStrip>(form, "favToolStrip").Items["tsbDown"];
-                list.FocusedItem = list.Items[1];
-                list.Items[1].Selected = true;
+                list.FocusedItem = list.Items[2];
+                list.Items[2].Selected = true;
 
                 using (var dialogs = Dialogs.Answer(Dialogs.ClickMessageBox("Yes")))
                 {
@@ -218,7 +226,7 @@ namespace Polenter.ElvaVia.Tests
                     Assert.True(dialogs.Done);
                 }
 
-                Assert.Equal(new[] { "file0", "file2" }, Stored().Select(i => i.Name));
+                Assert.Equal(new[] { "docs", "notes" }, Stored().Select(i => i.Name));
                 Assert.Same(list.Items[1], list.FocusedItem);
                 Assert.True(list.Items[1].Selected);
                 form.Close();

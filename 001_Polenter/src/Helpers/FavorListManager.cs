@@ -226,12 +226,14 @@ namespace Helpers
                     return;
                 }
                 // The focused index is kept before removal so that focus can move to the item that
-                // takes its place.
+                // takes its place. Focus is cleared meanwhile: until the list's next layout it can
+                // point past the shortened list, and each removal reads it.
                 ListViewItem clickedItem = _controls.GetListView().FocusedItem;
                 int indexOfItemToDelete = -1;
                 if (clickedItem != null)
                 {
                     indexOfItemToDelete = clickedItem.Index;
+                    clickedItem.Focused = false;
                 }
                 _controls.GetListView().BeginUpdate();
                 foreach (ListViewItem favorItem in _controls.GetListView().SelectedItems)
