@@ -134,9 +134,14 @@ namespace LogicNP.EZShellExtensions
             return target + @"\" + HandlersKey + type.FullName;
         }
 
+        private static string clsid(Type type)
+        {
+            return "{" + type.GUID.ToString().ToUpperInvariant() + "}";
+        }
+
         protected static void register(string target, Type type)
         {
-            var guid = "{" + type.GUID.ToString().ToUpperInvariant() + "}";
+            var guid = clsid(type);
             using (var key = Registry.ClassesRoot.CreateSubKey(HandlerKeyName(target, type)))
             {
                 key.SetValue(string.Empty, guid);
@@ -151,7 +156,7 @@ namespace LogicNP.EZShellExtensions
         protected static void unregister(string target, Type type)
         {
             Registry.ClassesRoot.DeleteSubKeyTree(HandlerKeyName(target, type), false);
-            Registry.ClassesRoot.DeleteSubKeyTree(@"CLSID\{" + type.GUID.ToString().ToUpperInvariant() + "}", false);
+            Registry.ClassesRoot.DeleteSubKeyTree(@"CLSID\" + clsid(type), false);
         }
     }
 
