@@ -242,6 +242,15 @@ namespace Polenter.ElvaVia.Tests
             {
                 list.Items[0].Text = "renamed";
                 Assert.Equal(new[] { "file0", "file1" }, Stored().Select(i => i.Name));
+
+                // Adding reloads the list from storage, and a rename made before it stays.
+                var addFolder = ((ToolStripSplitButton)Dialogs.Find<ToolStrip>(form, "favToolStrip").Items["tssbAdd"]).DropDownItems["tsmiAddFolder"];
+                using (var dialogs = Dialogs.Answer(Dialogs.Click<Form>("Cancel", picker => !(picker is OrganizeFavoritesForm))))
+                {
+                    addFolder.PerformClick();
+                    Assert.True(dialogs.Done);
+                }
+                Assert.Equal(new[] { "file1", "renamed" }, list.Items.Cast<ListViewItem>().Select(i => i.Text).OrderBy(n => n));
                 form.Close();
             }
 

@@ -206,6 +206,8 @@ namespace Polenter.ElvaVia
 				return;
 			}
 	
+			// Names changed in place are stored first, so the reload below keeps them.
+			StorageFactory.CreateStorage().Store(CollectFavors());
 			var fileSelect = new Helpers.FilePicker();
 			string fileName = fileSelect.PickFile(this._userPath);
 			// A cancelled picker returns an empty string. Either way the list is reloaded from
@@ -242,6 +244,8 @@ namespace Polenter.ElvaVia
 				return;
 			}
 	
+			// Names changed in place are stored first, so the reload below keeps them.
+			StorageFactory.CreateStorage().Store(CollectFavors());
 			var folderSelect = new Helpers.FolderPicker();
 			var folderName = folderSelect.ChooseFolder(this._userPath);
 			if (string.IsNullOrEmpty(folderName) == false && Directory.Exists(folderName))
