@@ -1,12 +1,15 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using Polenter.ElvaVia.Favorites;
+using Polenter.ElvaVia.Installing;
 using Polenter.ElvaVia.Installing.Commands;
 using Polenter.ElvaVia.Installing.ContextMenu;
 using Polenter.ElvaVia.Installing.Licensing;
+using Polenter.ElvaVia.Installing.Namespaces;
 using Polenter.ElvaVia.Storage;
 using Polenter.ElvaVia.Utils;
 using Microsoft.Win32;
@@ -96,6 +99,7 @@ namespace Polenter.ElvaVia.Tests
             handler.Commands.Add(new RecordingCommand("a", log, false));
             handler.Commands.Add(new RecordingCommand("b", log, true));
             handler.Commands.Add(new InstallContextMenuCommand());
+            handler.Commands.Add(new InstallNamespaceCommand());
 
             var trace = FailingRun(handler);
 
@@ -109,13 +113,45 @@ namespace Polenter.ElvaVia.Tests
         {
             var handler = new CommandHandler();
             handler.Commands.Add(new InstallContextMenuCommand());
+            handler.Commands.Add(new InstallNamespaceCommand());
             handler.Commands.Add(new RecordingCommand("b", new List<string>(), true));
 
             var trace = FailingRun(handler);
 
             Assert.Contains("Registered Polenter.ContextMenuFavoritesExtension.dll", trace);
             Assert.Contains("Unregistered Polenter.ContextMenuFavoritesExtension.dll", trace);
+            Assert.Matches(@"Starting .* -u .*Polenter\.ComboBoxFavoritesExtension\.dll", trace);
             Assert.Null(Registry.ClassesRoot.OpenSubKey(@"Directory\Background\shellex\ContextMenuHandlers\Polenter.ElvaVia.BackgroundContextMenuFavoritesExtension"));
+        }
+
+        [Fact]
+        public void InstallUtilRegistersTheMenusWithNoExplorerRunningAndUninstallRemovesThem()
+        {
+            var itemKey = @"*\shellex\ContextMenuHandlers\" + typeof(ItemContextMenuFavoritesExtension).FullName;
+            // As installutil is run by hand: a path that starts with "/" would be read as an option.
+            var library = typeof(ElvaViaProInstaller).Assembly.Location;
+            var start = new ProcessStartInfo("mono", "/usr/lib/mono/4.5/installutil.exe " + Path.GetFileName(library))
+            {
+                UseShellExecute = false,
+                RedirectStandardOutput = true,
+                WorkingDirectory = Path.GetDirectoryName(library),
+            };
+            using (var installUtil = Process.Start(start))
+            {
+                installUtil.StandardOutput.ReadToEnd();
+                installUtil.WaitForExit();
+                Assert.Equal(0, installUtil.ExitCode);
+            }
+            using (var key = Registry.ClassesRoot.OpenSubKey(itemKey))
+            {
+                Assert.Equal("{45C5B547-283B-412B-A858-0BD6C51244BF}", key.GetValue(string.Empty));
+            }
+
+            using (var installer = new ElvaViaProInstaller())
+            {
+                installer.Uninstall(new Hashtable());
+            }
+            Assert.Null(Registry.ClassesRoot.OpenSubKey(itemKey));
         }
 
         private static string FailingRun(CommandHandler handler)

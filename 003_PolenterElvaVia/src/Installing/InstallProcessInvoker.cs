@@ -17,13 +17,15 @@ namespace Polenter.ElvaVia.Installing
                               RedirectStandardOutput = true,
                               CreateNoWindow = true,
                           };
-            var proc = Process.Start(psi);
-            var output = proc.StandardOutput.ReadToEnd();
-            //use and write to log
-            Trace.WriteLine(output);
-            proc.WaitForExit();
-            // A nonzero exit code is only logged; it does not throw.
-            Trace.WriteLine("ExitCode: " + proc.ExitCode);
+            using (var proc = Process.Start(psi))
+            {
+                var output = proc.StandardOutput.ReadToEnd();
+                //use and write to log
+                Trace.WriteLine(output);
+                proc.WaitForExit();
+                // A nonzero exit code is only logged; it does not throw.
+                Trace.WriteLine("ExitCode: " + proc.ExitCode);
+            }
         }
     }
 }

@@ -27,13 +27,15 @@ namespace Polenter.ElvaVia.Utils
 		{
 			RegistryKey hklm = Registry.LocalMachine;
 			string subKeyPath = @"HARDWARE\DESCRIPTION\System\CentralProcessor\0";
-			RegistryKey identifier = hklm.OpenSubKey(subKeyPath);
-			if (identifier == null)
-			{ return false; }
+			using (RegistryKey identifier = hklm.OpenSubKey(subKeyPath))
+			{
+				if (identifier == null)
+				{ return false; }
 
-			string identStr = identifier.GetValue("Identifier", "").ToString();
-			bool result = !identStr.Contains("x86");
-			return result;
+				string identStr = identifier.GetValue("Identifier", "").ToString();
+				bool result = !identStr.Contains("x86");
+				return result;
+			}
 		}
 
 		public InstallMode GetModeFromRegistry()
@@ -54,7 +56,8 @@ namespace Polenter.ElvaVia.Utils
 				}
 			}
 
-			using (RegistryKey currentUser = Registry.CurrentUser.OpenSubKey(subKey))
+			// The current-user hive has no Wow6432Node: 32-bit programs share its software keys.
+			using (RegistryKey currentUser = Registry.CurrentUser.OpenSubKey(subKey.Replace(@"Wow6432Node\", string.Empty)))
 			{
 				if (currentUser != null)
 				{
