@@ -198,6 +198,10 @@ namespace Polenter.ElvaVia.Tests
             Assert.Equal("/addFile /defaultFolder " + _docs, StartedOrganizer(() => background.ExecuteItem(backgroundEntries[0])));
             Assert.Equal("/addFolder /defaultFolder " + _docs, StartedOrganizer(() => background.ExecuteItem(backgroundEntries[1])));
 
+            // A folder that ends in a backslash keeps it, and its closing quote still ends the argument.
+            var rootEntries = background.QueryMenu(_docs + "\\").Items[0].SubMenu.Items;
+            Assert.Equal("/addFile /defaultFolder " + _docs + "\\", StartedOrganizer(() => background.ExecuteItem(rootEntries[0])));
+
             Assert.False(MenuHandler.HandleItem(new ShellMenu().AddItem("x", "Unknown", "x")));
         }
 

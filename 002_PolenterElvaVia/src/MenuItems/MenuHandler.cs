@@ -36,7 +36,7 @@ namespace Polenter.ElvaVia.MenuItems
     	{
     		getElvaViaFilename();
     		// \" - kvuli mezeram v nazvu adresare
-    		string arguments = string.Format("/defaultFolder \"{0}\"", (string)item.Tag);
+    		string arguments = string.Format("/defaultFolder \"{0}\"", escapeTrailingBackslashes((string)item.Tag));
     		startElvaVia(arguments);
     	}
     
@@ -44,14 +44,14 @@ namespace Polenter.ElvaVia.MenuItems
     	{
     		getElvaViaFilename();
     		// \" - kvuli mezeram v nazvu adresare
-    		string arguments = string.Format("/addFile /defaultFolder \"{0}\"", (string)item.Tag);
+    		string arguments = string.Format("/addFile /defaultFolder \"{0}\"", escapeTrailingBackslashes((string)item.Tag));
     		startElvaVia(arguments);
     	}
     
     	private static void addFolderToFavorites(ShellMenuItem item)
     	{
     		// \" - kvuli mezeram v nazvu adresare
-    		string arguments = string.Format("/addFolder /defaultFolder \"{0}\"", (string)item.Tag);
+    		string arguments = string.Format("/addFolder /defaultFolder \"{0}\"", escapeTrailingBackslashes((string)item.Tag));
     		startElvaVia(arguments);
     	}
     
@@ -75,7 +75,17 @@ namespace Polenter.ElvaVia.MenuItems
             finally
             {
                 Cursor.Current = saveCursor;
+                p.Dispose();
             }
+    	}
+
+    	/// <summary>
+    	/// Doubles the trailing backslashes, so that a folder such as "C:\" does not escape the
+    	/// closing quote.
+    	/// </summary>
+    	private static string escapeTrailingBackslashes(string folder)
+    	{
+    		return folder + folder.Substring(folder.TrimEnd('\\').Length);
     	}
     
     	private static void addItemToFavorites(ShellMenuItem item, string caption = null)
