@@ -51,7 +51,7 @@ namespace Polenter.ElvaVia.MenuItems
         /// </summary>
         public  void AddSeparator(ShellMenu menu)
         {
-            ShellMenuItem separator = menu.AddItem("Separator", "Separator", "Separator");
+            ShellMenuItem separator = menu.AddItem("Separator", Constants.SeparatorVerb, Constants.SeparatorVerb);
             separator.Separator = true;
         }
 

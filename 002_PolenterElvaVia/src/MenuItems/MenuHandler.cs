@@ -34,7 +34,6 @@ namespace Polenter.ElvaVia.MenuItems
     
     	private static void organizeFavorites(ShellMenuItem item)
     	{
-    		getElvaViaFilename();
     		// \" - kvuli mezeram v nazvu adresare
     		string arguments = string.Format("/defaultFolder \"{0}\"", escapeTrailingBackslashes((string)item.Tag));
     		startElvaVia(arguments);
@@ -42,7 +41,6 @@ namespace Polenter.ElvaVia.MenuItems
     
     	private static void addFileToFavorites(ShellMenuItem item)
     	{
-    		getElvaViaFilename();
     		// \" - kvuli mezeram v nazvu adresare
     		string arguments = string.Format("/addFile /defaultFolder \"{0}\"", escapeTrailingBackslashes((string)item.Tag));
     		startElvaVia(arguments);

@@ -20,7 +20,7 @@ namespace Polenter.ElvaVia.MenuItems
     	{
 
     		   StringBuilder verb = new StringBuilder();
-    		   verb.Append("AddItem");
+    		   verb.Append(Constants.AddItemToFavoritesVerb);
     		   foreach(string val in values)
     		   {
     			   verb.Append("|");
@@ -37,7 +37,7 @@ namespace Polenter.ElvaVia.MenuItems
     	
             // The inverse of ToVerb returns the values without the prefix. A bare "AddItem" with
             // no "|" yields an empty array.
-            if (parts.First() != "AddItem") throw new InvalidOperationException(string.Format("Unknown Verb, cannot parse. Verb=\"{0}\"", verb));
+            if (parts.First() != Constants.AddItemToFavoritesVerb) throw new InvalidOperationException(string.Format("Unknown Verb, cannot parse. Verb=\"{0}\"", verb));
     
     	
     			string[] returnParts = parts.Skip(1).ToArray();

@@ -44,7 +44,7 @@ namespace Polenter.ElvaVia.Storage
             // FileMode.Create replaces the contents of an existing file.
             using (var fs = new FileStream(filename, FileMode.Create))
             {
-                Store<T>((T) data, fs);
+                Store<T>(data, fs);
             }
         }
 
