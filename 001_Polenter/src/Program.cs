@@ -7,8 +7,7 @@ using Startup;
 using System.ComponentModel;
 using System.IO;
 
-namespace
-    Helpers
+namespace Helpers
 {
     [LicenseProvider(typeof(App.Licensing.DecryptingLicenseProvider))]
     internal static class Program
@@ -54,7 +53,7 @@ namespace
                 AddFileFavorite(startupOption.DefaultUIPath);
             }
             else
-            if (startupOption is SupportModule)
+            if (startupOption is OpenFolderStartup)
             {
                 AddFolderFavorite(startupOption.DefaultUIPath);
             }

@@ -51,7 +51,7 @@ namespace Polenter.ElvaVia.Tests
             Assert.Equal(folder, option.DefaultUIPath);
 
             option = resolver.Resolve(new[] { "/addFolder", "/defaultFolder", Path.Combine(Root, "missing") });
-            Assert.IsType<SupportModule>(option);
+            Assert.IsType<OpenFolderStartup>(option);
             Assert.Equal(personal, option.DefaultUIPath);
 
             option = resolver.Resolve(new[] { "/add", folder, "/caption", "start" });

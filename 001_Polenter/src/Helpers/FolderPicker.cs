@@ -1,5 +1,4 @@
 using System.Windows.Forms;
-using System.Runtime.CompilerServices;
 
 namespace Helpers
 {
@@ -9,7 +8,6 @@ namespace Helpers
         /// Returns the chosen path, or an empty string on cancel. Callers check for empty input and
         /// for existence.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string ChooseFolder(string defaultFolder)
         {
             using (FolderBrowserDialog dialog = new FolderBrowserDialog())

@@ -20,7 +20,7 @@ namespace Startup
         public StartupOption Resolve(string[] args)
         {
             var parsedArgs = ArgumentParser.Parse(args);
-            StartupOption startupOption = CreateForm(parsedArgs);
+            StartupOption startupOption = CreateStartupOption(parsedArgs);
 
             // Only the first value of the default folder argument is used, and any others are
             // ignored.
@@ -47,7 +47,7 @@ namespace Startup
         /// Precedence when several are given is addfile, then addfolder, then add with a value. An
         /// add with no value, or no argument at all, opens the organizer.
         /// </summary>
-        private static StartupOption CreateForm(IDictionary<string, string[]> parsedArgs)
+        private static StartupOption CreateStartupOption(IDictionary<string, string[]> parsedArgs)
         {
             if (parsedArgs.ContainsKey(ArgumentNames.AddFile))
             {
@@ -56,7 +56,7 @@ namespace Startup
 
             if (parsedArgs.ContainsKey(ArgumentNames.AddFolder))
             {
-                return new SupportModule();
+                return new OpenFolderStartup();
             }
 
             if (parsedArgs.ContainsKey(ArgumentNames.AddFileFolder) && parsedArgs[ArgumentNames.AddFileFolder].Length > 0)

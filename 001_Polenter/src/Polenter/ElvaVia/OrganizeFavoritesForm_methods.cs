@@ -114,32 +114,32 @@ namespace Polenter.ElvaVia
 		/// </summary>
 		private void AddFavorItemToListView(FavorItem item)
 		{
-			ListViewItem lvWebFile = null;
+			ListViewItem listViewItem = null;
 	
 			switch (item.FavorType)
 			{
 				case FavorType.File:
-					lvWebFile = new ListViewItem(this._groupFile);
+					listViewItem = new ListViewItem(this._groupFile);
 					var favIcon = _bitmapExtractor.GetFileBitmap(item.Path);
 					if (favIcon != null)
 					{
 						this.imageListFavor.Images.Add(favIcon);
 						// The icon just appended is the last one, so its index is Count - 1.
-						lvWebFile.ImageIndex = this.imageListFavor.Images.Count - 1;
+						listViewItem.ImageIndex = this.imageListFavor.Images.Count - 1;
 					}
 					break;
 				case FavorType.Directory:
-					lvWebFile = new ListViewItem(this._groupFolder);
-					lvWebFile.ImageIndex = 0;
+					listViewItem = new ListViewItem(this._groupFolder);
+					listViewItem.ImageIndex = 0;
 					break;
 			}
 	
-			if (lvWebFile != null)
+			if (listViewItem != null)
 			{
-				lvWebFile.Text = item.Name;
-				lvWebFile.SubItems.Add(item.Path);
-				lvWebFile.Tag = item.FavorType;
-				this.favListView.Items.Add(lvWebFile);
+				listViewItem.Text = item.Name;
+				listViewItem.SubItems.Add(item.Path);
+				listViewItem.Tag = item.FavorType;
+				this.favListView.Items.Add(listViewItem);
 			}
 		}
 		

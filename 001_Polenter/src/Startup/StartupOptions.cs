@@ -13,10 +13,7 @@ namespace Startup
     internal class OpenFileStartup : StartupOption
     {
     }
-}
 
-namespace Startup
-{
     /// <summary>
     /// What the program does when it starts, and the folder its pickers open in
     /// </summary>
@@ -28,7 +25,7 @@ namespace Startup
     /// <summary>
     /// Startup that lets the user pick a folder to add
     /// </summary>
-    internal class SupportModule : StartupOption
+    internal class OpenFolderStartup : StartupOption
     {
     }
 

@@ -1,8 +1,7 @@
 using System.Windows.Forms;
 using Polenter.ElvaVia.Properties;
 
-namespace
-    Helpers
+namespace Helpers
 {
     internal class FilePicker
     {
