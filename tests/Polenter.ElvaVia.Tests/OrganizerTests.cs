@@ -120,7 +120,7 @@ namespace Polenter.ElvaVia.Tests
             {
                 RunProgram("/add", CreateFile("a.txt"));
                 Assert.True(dialogs.Done);
-                Assert.Equal(new[] { Properties.Resources.NoticeText }, dialogs.MessageBoxCaptions);
+                Assert.Equal(new[] { Properties.Resources.InvalidNameCaption }, dialogs.MessageBoxCaptions);
             }
 
             Assert.Empty(Stored());
@@ -160,7 +160,7 @@ namespace Polenter.ElvaVia.Tests
             {
                 OrganizeFavoritesForm.ShowLimitations();
                 Assert.True(dialogs.Done);
-                Assert.Equal(new[] { Properties.Resources.CancelText() }, dialogs.MessageBoxCaptions);
+                Assert.Equal(new[] { Properties.Resources.InvalidLicenseText }, dialogs.MessageBoxCaptions);
             }
 
             Assert.Equal(string.Empty, new LicenseStorage().GetLocalLicenseFile());

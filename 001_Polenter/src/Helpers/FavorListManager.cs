@@ -210,8 +210,8 @@ namespace Helpers
         /// <returns>true if user approves</returns>
         private static bool ConfirmDelete()
         {
-            string userMessage = string.Format("Delete the selected {0}?", Polenter.ElvaVia.Properties.Resources.ErrorText);
-            return (MessageBox.Show(userMessage, Polenter.ElvaVia.Properties.Resources.WarningText, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes);
+            string userMessage = string.Format("Delete the selected {0}?", Polenter.ElvaVia.Properties.Resources.FavoritesText);
+            return (MessageBox.Show(userMessage, Polenter.ElvaVia.Properties.Resources.DeleteFavoritesCaption, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes);
         }
 
         /// <summary>

@@ -19,9 +19,9 @@ namespace Helpers
                 diag.InitialDirectory = folderPath;
                 diag.Multiselect = false;
                 diag.SupportMultiDottedExtensions = true;
-                diag.Title = Resources.ActivateText;
+                diag.Title = Resources.SelectFileTitle;
                 diag.ValidateNames = true;
-                var filter = Resources.TrialMessage + @" (*.*)|*.*";
+                var filter = Resources.AllFilesText + @" (*.*)|*.*";
                 diag.Filter = filter;
                 diag.FilterIndex = 0;
 

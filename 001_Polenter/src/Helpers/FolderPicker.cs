@@ -12,7 +12,7 @@ namespace Helpers
         {
             using (FolderBrowserDialog dialog = new FolderBrowserDialog())
             {
-                dialog.Description = Polenter.ElvaVia.Properties.Resources.ExitText();
+                dialog.Description = Polenter.ElvaVia.Properties.Resources.SelectFolderText;
                 dialog.SelectedPath = defaultFolder;
                 dialog.ShowNewFolderButton = false;
                 if (dialog.ShowDialog() == DialogResult.OK)

@@ -12,8 +12,8 @@ namespace Helpers
             if (string.IsNullOrEmpty(favoriteName))
             {
                 var message = new System.Text.StringBuilder();
-                message.AppendLine(string.Format("Введите {0} имя", Polenter.ElvaVia.Properties.Resources.ExpiryMessage));
-                message.AppendLine(Polenter.ElvaVia.Properties.Resources.HelpText + ".");
+                message.AppendLine(string.Format("Введите {0} имя", Polenter.ElvaVia.Properties.Resources.FavoriteText));
+                message.AppendLine(Polenter.ElvaVia.Properties.Resources.EmptyNameText + ".");
                 throw new System.ArgumentException(message.ToString());
             }
         }

@@ -52,13 +52,13 @@ namespace Polenter.ElvaVia
                 //Validation Error
 
                 e.Cancel = true;
-                var message = Properties.Resources.CancelText();
+                var message = Properties.Resources.InvalidLicenseText;
                 MessageBox.Show(message, message, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             else
             {
                 //successful => Message and store license file
-                var caption = Properties.Resources.RetryText();
+                var caption = Properties.Resources.LicenseActivatedCaption;
                 var message = CreateMessage();
                 MessageBox.Show(message, caption, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 
@@ -72,9 +72,9 @@ namespace Polenter.ElvaVia
         {
             var infoProvider = new LicenseInfoProvider();
             var builder = new StringBuilder();
-            builder.AppendLine(Properties.Resources.LimitationsText());
-            builder.AppendLine(string.Format("{0} {1}", Properties.Resources.CustomerText(), infoProvider.GetCustomer()));
-            builder.AppendLine(string.Format("{0} {1}", Properties.Resources.LicenseIdText(), infoProvider.GetLicenseId()));
+            builder.AppendLine(Properties.Resources.LicenseActivatedText);
+            builder.AppendLine(string.Format("{0} {1}", Properties.Resources.CustomerText, infoProvider.GetCustomer()));
+            builder.AppendLine(string.Format("{0} {1}", Properties.Resources.LicenseIdText, infoProvider.GetLicenseId()));
 
             return builder.ToString();
         }
@@ -118,8 +118,8 @@ namespace Polenter.ElvaVia
                 // The filter shows only .xml files, which matches the check in
                 // CheckReadyForActivate.
                 fileDialog.CheckFileExists = true;
-                fileDialog.Filter = string.Format("{0} (*.xml)|*.xml", Properties.Resources.ConfirmText());
-                fileDialog.Title = Properties.Resources.ReadMoreText();
+                fileDialog.Filter = string.Format("{0} (*.xml)|*.xml", Properties.Resources.LicenseFilesText);
+                fileDialog.Title = Properties.Resources.SelectLicenseFileTitle;
             	
                 if (fileDialog.ShowDialog() == DialogResult.OK)
                 {

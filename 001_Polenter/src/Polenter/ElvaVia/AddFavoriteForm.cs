@@ -34,10 +34,10 @@ namespace Polenter.ElvaVia
             switch (favorItem.FavorType)
             {
                 case FavorType.File:
-                    Text = Resources.PurchaseMessage;
+                    Text = Resources.AddFileTitle;
                     break;
                 case FavorType.Directory:
-                    Text = Resources.ActivationMessage;
+                    Text = Resources.AddFolderTitle;
                     break;
             }
         }
@@ -80,7 +80,7 @@ namespace Polenter.ElvaVia
                 }
                 catch (Exception ex)
                 {
-                    MessageBox.Show(ex.Message, Resources.NoticeText, MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBox.Show(ex.Message, Resources.InvalidNameCaption, MessageBoxButtons.OK, MessageBoxIcon.Hand);
                     e.Cancel = true;
                 }
                 

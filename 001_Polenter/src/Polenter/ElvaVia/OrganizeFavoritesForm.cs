@@ -128,7 +128,7 @@ namespace Polenter.ElvaVia
 			this.tssbAdd.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
             this.tsmiAddFile,
             this.tsmiAddFolder});
-			this.tssbAdd.Image = global::Polenter.ElvaVia.Properties.Resources.HeaderBitmap();
+			this.tssbAdd.Image = global::Polenter.ElvaVia.Properties.Resources.AddBitmap;
 			this.tssbAdd.Name = "tssbAdd";
 			resources.ApplyResources(this.tssbAdd, "tssbAdd");
 			this.tssbAdd.ButtonClick += new System.EventHandler(this.TsbAddFileClick);
@@ -147,7 +147,7 @@ namespace Polenter.ElvaVia
 			// 
 			// tsbUp
 			// 
-			this.tsbUp.Image = global::Polenter.ElvaVia.Properties.Resources.SpareBitmap();
+			this.tsbUp.Image = global::Polenter.ElvaVia.Properties.Resources.RenameBitmap;
 			this.tsbUp.Margin = new System.Windows.Forms.Padding(20, 1, 0, 2);
 			this.tsbUp.Name = "tsbUp";
 			resources.ApplyResources(this.tsbUp, "tsbUp");
@@ -155,7 +155,7 @@ namespace Polenter.ElvaVia
 			// 
 			// tsbDown
 			// 
-			this.tsbDown.Image = global::Polenter.ElvaVia.Properties.Resources.StatusBitmap();
+			this.tsbDown.Image = global::Polenter.ElvaVia.Properties.Resources.DeleteBitmap;
 			this.tsbDown.Name = "tsbDown";
 			resources.ApplyResources(this.tsbDown, "tsbDown");
 			this.tsbDown.Click += new System.EventHandler(this.TsbDownClick);

@@ -1,7 +1,6 @@
 namespace Polenter.ElvaVia.Properties {
     /// <summary>
     ///   The program's texts and toolbar pictures, read from Resources.resx.
-    ///   Each member has the form its callers use: a property or a method.
     /// </summary>
     [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
     [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
@@ -33,102 +32,124 @@ namespace Polenter.ElvaVia.Properties {
             }
         }
         
-        internal static string ActivateText {
+        internal static string AddFileTitle {
             get {
-                return ResourceManager.GetString("ActivateText", resourceCulture);
+                return ResourceManager.GetString("AddFileTitle", resourceCulture);
             }
         }
         
-        internal static string ActivationMessage {
+        internal static string AddFolderTitle {
             get {
-                return ResourceManager.GetString("ActivationMessage", resourceCulture);
+                return ResourceManager.GetString("AddFolderTitle", resourceCulture);
             }
         }
         
-        internal static string ErrorText {
+        internal static string AllFilesText {
             get {
-                return ResourceManager.GetString("ErrorText", resourceCulture);
+                return ResourceManager.GetString("AllFilesText", resourceCulture);
             }
         }
         
-        internal static string ExpiryMessage {
+        internal static string CustomerText {
             get {
-                return ResourceManager.GetString("ExpiryMessage", resourceCulture);
+                return ResourceManager.GetString("CustomerText", resourceCulture);
             }
         }
         
-        internal static string HelpText {
+        internal static string DeleteFavoritesCaption {
             get {
-                return ResourceManager.GetString("HelpText", resourceCulture);
+                return ResourceManager.GetString("DeleteFavoritesCaption", resourceCulture);
             }
         }
         
-        internal static string NoticeText {
+        internal static string EmptyNameText {
             get {
-                return ResourceManager.GetString("NoticeText", resourceCulture);
+                return ResourceManager.GetString("EmptyNameText", resourceCulture);
             }
         }
         
-        internal static string PurchaseMessage {
+        internal static string FavoriteText {
             get {
-                return ResourceManager.GetString("PurchaseMessage", resourceCulture);
+                return ResourceManager.GetString("FavoriteText", resourceCulture);
             }
         }
         
-        internal static string TrialMessage {
+        internal static string FavoritesText {
             get {
-                return ResourceManager.GetString("TrialMessage", resourceCulture);
+                return ResourceManager.GetString("FavoritesText", resourceCulture);
             }
         }
         
-        internal static string WarningText {
+        internal static string InvalidLicenseText {
             get {
-                return ResourceManager.GetString("WarningText", resourceCulture);
+                return ResourceManager.GetString("InvalidLicenseText", resourceCulture);
             }
         }
         
-        internal static string CancelText() {
-            return ResourceManager.GetString("CancelText", resourceCulture);
+        internal static string InvalidNameCaption {
+            get {
+                return ResourceManager.GetString("InvalidNameCaption", resourceCulture);
+            }
         }
         
-        internal static string ConfirmText() {
-            return ResourceManager.GetString("ConfirmText", resourceCulture);
+        internal static string LicenseActivatedCaption {
+            get {
+                return ResourceManager.GetString("LicenseActivatedCaption", resourceCulture);
+            }
         }
         
-        internal static string CustomerText() {
-            return ResourceManager.GetString("CustomerText", resourceCulture);
+        internal static string LicenseActivatedText {
+            get {
+                return ResourceManager.GetString("LicenseActivatedText", resourceCulture);
+            }
         }
         
-        internal static string ExitText() {
-            return ResourceManager.GetString("ExitText", resourceCulture);
+        internal static string LicenseFilesText {
+            get {
+                return ResourceManager.GetString("LicenseFilesText", resourceCulture);
+            }
         }
         
-        internal static string LicenseIdText() {
-            return ResourceManager.GetString("LicenseIdText", resourceCulture);
+        internal static string LicenseIdText {
+            get {
+                return ResourceManager.GetString("LicenseIdText", resourceCulture);
+            }
         }
         
-        internal static string LimitationsText() {
-            return ResourceManager.GetString("LimitationsText", resourceCulture);
+        internal static string SelectFileTitle {
+            get {
+                return ResourceManager.GetString("SelectFileTitle", resourceCulture);
+            }
         }
         
-        internal static string ReadMoreText() {
-            return ResourceManager.GetString("ReadMoreText", resourceCulture);
+        internal static string SelectFolderText {
+            get {
+                return ResourceManager.GetString("SelectFolderText", resourceCulture);
+            }
         }
         
-        internal static string RetryText() {
-            return ResourceManager.GetString("RetryText", resourceCulture);
+        internal static string SelectLicenseFileTitle {
+            get {
+                return ResourceManager.GetString("SelectLicenseFileTitle", resourceCulture);
+            }
         }
         
-        internal static global::System.Drawing.Bitmap HeaderBitmap() {
-            return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("HeaderBitmap", resourceCulture)));
+        internal static global::System.Drawing.Bitmap AddBitmap {
+            get {
+                return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("AddBitmap", resourceCulture)));
+            }
         }
         
-        internal static global::System.Drawing.Bitmap SpareBitmap() {
-            return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("SpareBitmap", resourceCulture)));
+        internal static global::System.Drawing.Bitmap RenameBitmap {
+            get {
+                return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("RenameBitmap", resourceCulture)));
+            }
         }
         
-        internal static global::System.Drawing.Bitmap StatusBitmap() {
-            return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("StatusBitmap", resourceCulture)));
+        internal static global::System.Drawing.Bitmap DeleteBitmap {
+            get {
+                return ((global::System.Drawing.Bitmap)(ResourceManager.GetObject("DeleteBitmap", resourceCulture)));
+            }
         }
     }
 }
